@@ -180,8 +180,7 @@ public class UIAndMenuScript : MonoBehaviour
     }
     public void TentacleUpgrade()
     {
-        // Requires 3 points but spends 5, so FoodEaten can go negative here.
-        if (DNAPointsValue >= 3)
+        if (DNAPointsValue >= 5)
         {
             // Speed 2 is one of the values enemyAI matches to rescale enemy speed.
             PlayerSpeed = 2;
