@@ -87,7 +87,7 @@ public static class Game
             screen.AppendLine($"{text.gameObject.name}: {text.text}");
         }
         screen.AppendLine("shown: " + string.Join(", ", Engine.objects.Where(o => o.activeSelf && !o.name.EndsWith("(Clone)")).Select(o => o.name)));
-        foreach (IGrouping<string, GameObject> kind in Engine.objects.Where(o => o.activeSelf && o.name.EndsWith("(Clone)") && player != null).GroupBy(o => o.tag))
+        foreach (IGrouping<string, GameObject> kind in Engine.objects.Where(o => o.activeSelf && o.name.EndsWith("(Clone)")).GroupBy(o => o.tag))
         {
             GameObject nearest = kind.OrderBy(o => Vector2.Distance(o.transform.position, player.transform.position)).First();
             screen.AppendLine($"{kind.Key}: {kind.Count()} active, nearest at {nearest.transform.position}");

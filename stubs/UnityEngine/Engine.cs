@@ -23,7 +23,6 @@ namespace UnityEngine
             {
                 Component clone = (Component)part.MemberwiseClone();
                 clone.gameObject = copy;
-                clone.started = false;
                 copy.components.Add(clone);
             }
             copy.transform.position = position;
@@ -42,7 +41,6 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject;
-        internal bool started;
 
         public Transform transform
         {
@@ -52,6 +50,8 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
+        internal bool started;
+
         public static void print(object message)
         {
             Console.WriteLine(message);
@@ -217,9 +217,12 @@ namespace UnityEngine
 
         static void Tell(GameObject target, string message, GameObject other)
         {
-            foreach (MonoBehaviour script in target.components.OfType<MonoBehaviour>().Where(s => target.activeSelf))
+            if (target.activeSelf)
             {
-                Send(script, message, other.GetComponent<Collider2D>());
+                foreach (MonoBehaviour script in target.components.OfType<MonoBehaviour>())
+                {
+                    Send(script, message, other.GetComponent<Collider2D>());
+                }
             }
         }
 
