@@ -19,6 +19,7 @@ namespace UnityEngine
             GameObject prefab = (GameObject)original;
             GameObject copy = new GameObject(prefab.name + "(Clone)") { tag = prefab.tag };
             copy.SetActive(prefab.activeSelf);
+            // The copy has its own Transform already.
             foreach (Component part in prefab.components.Skip(1))
             {
                 Component clone = (Component)part.MemberwiseClone();
