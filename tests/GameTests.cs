@@ -35,6 +35,8 @@ public class GameTests
 
     static bool Shown(string name) => GameObject.Find(name) != null;
 
+    static string ShownNames() => string.Join(",", Engine.objects.Where(o => o.activeSelf).Select(o => o.name));
+
     static string Text(string name) => Script<Text>(name).text;
 
     static UIAndMenuScript Ui => Script<UIAndMenuScript>("EventSystem");
@@ -154,10 +156,10 @@ public class GameTests
         foreach ((string upgrade, int points) in new[] { ("EyeUpgrade", 0), ("NerveUpgrade", 2), ("BrainUpgrade", 3), ("TentacleUpgrade", 4), ("SkinUpgrade", 19), ("FinsUpgrade", 19) })
         {
             Do($"set Player.FoodEaten {points}", "run 1");
-            string shown = string.Join(",", Engine.objects.Where(o => o.activeSelf).Select(o => o.name));
+            string shown = ShownNames();
             Do("click " + upgrade, "run 1");
             Assert.Equal(points, Ui.DNAPointsValue);
-            Assert.Equal(shown, string.Join(",", Engine.objects.Where(o => o.activeSelf).Select(o => o.name)));
+            Assert.Equal(shown, ShownNames());
         }
         Assert.Equal((1f, 1f), (Ui.PlayerSpeed, Ui.HealthShow));
     }

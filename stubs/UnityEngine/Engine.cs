@@ -200,7 +200,7 @@ namespace UnityEngine
         {
             List<GameObject> colliders = objects.Where(o => o.activeSelf && o.GetComponent<Collider2D>() != null).ToList();
             HashSet<(GameObject, GameObject)> now = new HashSet<(GameObject, GameObject)>();
-            foreach (GameObject a in colliders.Where(o => o.GetComponent<Rigidbody2D>() != null).ToList())
+            foreach (GameObject a in colliders.Where(o => o.GetComponent<Rigidbody2D>() != null))
             {
                 foreach (GameObject b in colliders)
                 {
