@@ -194,8 +194,7 @@ public class UIAndMenuScript : MonoBehaviour
         if (DNAPointsValue >= 20)
         {
             HardenedSkinButton.SetActive(false);
-            // Sets health to 10 rather than adding, so it can lower health already above 10.
-            HealthShow = 10;
+            HealthShow = HealthShow + 10;
             PlayerController.FoodEaten = PlayerController.FoodEaten - 20;
         }
     }

@@ -135,7 +135,7 @@ public class GameTests
     public void UpgradesSpendPointsShowPartsAndRevealTheNextTier()
     {
         Play();
-        Do("set Player.FoodEaten 53", "run 1");
+        Do("set Player.FoodEaten 53", "set EventSystem.HealthShow 50", "run 1");
         foreach ((string upgrade, int cost, string part, string button) in new[] { ("EyeUpgrade", 1, "Eyes", "EyeButton"), ("NerveUpgrade", 3, "Nerves", "NervesButton"),
             ("BrainUpgrade", 4, "Brain", "BrainButton"), ("TentacleUpgrade", 5, "Tentacles", "TentaclesButton"), ("SkinUpgrade", 20, "Player", "HardenedSkinButton"),
             ("FinsUpgrade", 20, "Player", "FinsButton") })
@@ -146,7 +146,7 @@ public class GameTests
             Assert.Equal(points - cost, Ui.DNAPointsValue);
             Assert.True(Shown(part) && !Shown(button), upgrade);
         }
-        Assert.Equal((6f, 10f), (Ui.PlayerSpeed, Ui.HealthShow));
+        Assert.Equal((6f, 60f), (Ui.PlayerSpeed, Ui.HealthShow));
     }
 
     [Fact]
