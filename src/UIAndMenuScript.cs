@@ -114,6 +114,7 @@ public class UIAndMenuScript : MonoBehaviour
             SkillTrees.SetActive(true);
             SkillTreePanelPredator.SetActive(true);
             SkillTreePanelBase.SetActive(false);
+            SkillTreePanelPrey.SetActive(false);
 
         }
         else if (PredatorRank < -150)
