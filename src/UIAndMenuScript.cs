@@ -54,8 +54,6 @@ public class UIAndMenuScript : MonoBehaviour
 
     void Start()
     {
-        SpriteRenderer MyRender = Player.GetComponent<SpriteRenderer>();
-
         // Health starts at 1, so a single enemy hit kills until food or upgrades raise it.
         HealthShow = 1;
 
